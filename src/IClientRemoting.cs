@@ -10,6 +10,8 @@ namespace DalnoVan.Remoting.Client
 	{
 		void CreateProxy();
 		void RegisterClientCallback();
+		void UnregisterClientCallback();
+		IServerProxyCreator ProxyCreator { set; }
 	}
 
 }
