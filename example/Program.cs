@@ -1,13 +1,10 @@
 using System;
-using DalnoVan.Common.Entities.Settings;
-using DalnoVan.Common.Scheduler;
 using DalnoVan.Remoting.Client.Factory;
 
 namespace DalnoVan.Remoting.Client.Example
 {
   /// <summary>
-  /// Connects to the service at the URL given, such as tcp://localhost:8085/, and prints what a few
-  /// connectors bring back.
+  /// Connects to the service at the URL given and prints what a few connectors bring back.
   /// </summary>
   static class Program
   {
@@ -20,8 +17,8 @@ namespace DalnoVan.Remoting.Client.Example
       foreach (var entry in factory.Logging.FillLogMessagesAndDatesFromDate(DateTime.Today))
         Console.WriteLine("Log: " + entry.Date + " " + entry.Text);
 
-      factory.TasksManager.AddOrUpdateTask(new ScheduleTask { Name = "Documents", IsActive = true }, null);
-      factory.TasksManager.AddOrUpdateTask(new ScheduleTask { Name = "Mail" }, null);
+      factory.TasksManager.AddOrUpdateTask(new() { Name = "Documents" }, null);
+      factory.TasksManager.AddOrUpdateTask(new() { Name = "Mail" }, null);
       Console.WriteLine("Tasks: " + string.Join(", ", factory.TasksManager.GetAllTaskNames()));
 
       factory.Backuper.BackupProcessStarted += o => Console.WriteLine("Backup started: " + o);
@@ -31,7 +28,7 @@ namespace DalnoVan.Remoting.Client.Example
 
       factory.SettingsManager.ServiceSettingsChanged += (previous, changed) =>
         Console.WriteLine("Settings changed from '" + previous.Name + "' to '" + changed.Name + "'");
-      factory.SettingsManager.Settings = new ServiceSettings { Name = "Nightly" };
+      factory.SettingsManager.Settings = new() { Name = "Nightly" };
 
       factory.UnsubscribeFromService();
       factory.CloseAllRemoteConnections();

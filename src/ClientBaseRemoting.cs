@@ -18,27 +18,14 @@ namespace DalnoVan.Remoting.Client
       this.objectName = objectName;
     }
 
-    /// <summary>
-    /// Proxy of the service object; null until CreateProxy and after Dispose.
-    /// </summary>
+    // null until CreateProxy and after Dispose
     protected TServiceRem ServiceRem { get; private set; }
 
     IServerProxyCreator IClientRemoting.ProxyCreator { set { proxyCreator = value; } }
 
-    public void CreateProxy()
-    {
-      ServiceRem = proxyCreator.CreateServerProxy<TServiceRem>(objectName);
-    }
-
-    public void RegisterClientCallback()
-    {
-      ServiceRem.Subscribe(this);
-    }
-
-    public void UnregisterClientCallback()
-    {
-      ServiceRem.Unsubscribe(this);
-    }
+    public void CreateProxy() { ServiceRem = proxyCreator.CreateServerProxy<TServiceRem>(objectName); }
+    public void RegisterClientCallback() { ServiceRem.Subscribe(this); }
+    public void UnregisterClientCallback() { ServiceRem.Unsubscribe(this); }
 
     public void Dispose()
     {
@@ -49,9 +36,6 @@ namespace DalnoVan.Remoting.Client
     /// <summary>
     /// Never expires, so that the service can call back for as long as the program runs.
     /// </summary>
-    public override object InitializeLifetimeService()
-    {
-      return null;
-    }
+    public override object InitializeLifetimeService() { return null; }
   }
 }

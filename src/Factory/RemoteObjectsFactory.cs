@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Runtime.Remoting.Channels;
 using DalnoVan.Remoting.Client.Impl;
 using DalnoVan.Remoting.Client.Interfaces;
@@ -11,56 +12,32 @@ namespace DalnoVan.Remoting.Client.Factory
   /// </summary>
   public class RemoteObjectsFactory : IRemoteObjectsFactory, IClientCFManager
   {
-    readonly IServerProxyCreator proxyCreator;
-    readonly List<IClientRemoting> connectors = new List<IClientRemoting>();
+    readonly List<IClientRemoting> connectors;
 
     public RemoteObjectsFactory(IServerProxyCreator proxyCreator)
     {
-      this.proxyCreator = proxyCreator;
-      AccountInfoManager = Add(new AccountInfoManagerImpl());
-      MessageNotificationManager = Add(new MessageNotificationManagerImpl());
-      Logging = Add(new LoggingImpl());
-      Reporting = Add(new ReportingImpl());
-      BAClient = Add(new BAClientImpl());
-      Backuper = Add(new BackuperImpl());
-      AppStatusManager = Add(new ApplicationStatusManagerImpl());
-      SettingsManager = Add(new SettingManagerImpl());
-      ProgressManager = Add(new ProgressManagerImpl());
-      TCManager = Add(new TCManagerImpl());
-      TasksManager = Add(new TasksManagerImpl());
-      MapHelper = Add(new MapHelperImpl());
-      GuiServiceCommunication = Add(new GuiServiceCommunicationImpl());
-      CommunicationServiceCalls = Add(new CommunicationServiceCallsImpl());
-      EMailService = Add(new EMailServiceImpl());
-      TreeViewLoader = Add(new TreeViewLoaderImpl());
-      SoftwareUpdater = Add(new SoftwareUpdaterImpl());
-    }
-
-    T Add<T>(T connector) where T : IClientRemoting
-    {
-      connector.ProxyCreator = proxyCreator;
-      connectors.Add(connector);
-      return connector;
+      connectors = GetType().GetProperties().Select(property => property.GetValue(this)).Cast<IClientRemoting>().ToList();
+      connectors.ForEach(connector => connector.ProxyCreator = proxyCreator);
     }
 
     #region IRemoteObjectsFactory Members
-    public IAccountInfoManager AccountInfoManager { get; }
-    public IMessageNotificationManager MessageNotificationManager { get; }
-    public ILogging Logging { get; }
-    public IReporting Reporting { get; }
-    public IBAClient BAClient { get; }
-    public IBackuper Backuper { get; }
-    public IAppStatusManager AppStatusManager { get; }
-    public ISettingsManager SettingsManager { get; }
-    public IProgressManager ProgressManager { get; }
-    public ITCManager TCManager { get; }
-    public ITasksManager TasksManager { get; }
-    public IMapHelper MapHelper { get; }
-    public IGuiServiceCommunication GuiServiceCommunication { get; }
-    public ICommunicationServiceCalls CommunicationServiceCalls { get; }
-    public IEMailService EMailService { get; }
-    public ITreeViewLoader TreeViewLoader { get; }
-    public ISoftwareUpdater SoftwareUpdater { get; }
+    public IAccountInfoManager AccountInfoManager { get; } = new AccountInfoManagerImpl();
+    public IMessageNotificationManager MessageNotificationManager { get; } = new MessageNotificationManagerImpl();
+    public ILogging Logging { get; } = new LoggingImpl();
+    public IReporting Reporting { get; } = new ReportingImpl();
+    public IBAClient BAClient { get; } = new BAClientImpl();
+    public IBackuper Backuper { get; } = new BackuperImpl();
+    public IAppStatusManager AppStatusManager { get; } = new ApplicationStatusManagerImpl();
+    public ISettingsManager SettingsManager { get; } = new SettingManagerImpl();
+    public IProgressManager ProgressManager { get; } = new ProgressManagerImpl();
+    public ITCManager TCManager { get; } = new TCManagerImpl();
+    public ITasksManager TasksManager { get; } = new TasksManagerImpl();
+    public IMapHelper MapHelper { get; } = new MapHelperImpl();
+    public IGuiServiceCommunication GuiServiceCommunication { get; } = new GuiServiceCommunicationImpl();
+    public ICommunicationServiceCalls CommunicationServiceCalls { get; } = new CommunicationServiceCallsImpl();
+    public IEMailService EMailService { get; } = new EMailServiceImpl();
+    public ITreeViewLoader TreeViewLoader { get; } = new TreeViewLoaderImpl();
+    public ISoftwareUpdater SoftwareUpdater { get; } = new SoftwareUpdaterImpl();
     #endregion
 
     #region IClientCFManager Members

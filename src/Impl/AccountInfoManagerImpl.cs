@@ -18,9 +18,6 @@ namespace DalnoVan.Remoting.Client.Impl
     public event AccountChangedHandler AccountChanged;
     public event GetUserNameHandler GetUserName;
 
-    /// <summary>
-    /// Asks the service only while no account is held.
-    /// </summary>
     public IAccountInfo CurrentAccount
     {
       get
@@ -40,9 +37,7 @@ namespace DalnoVan.Remoting.Client.Impl
         AccountChanged(newAccountInfo);
     }
 
-    /// <summary>
-    /// Returns the name that the GetUserName handler gives, or null when nothing is subscribed.
-    /// </summary>
+    // null when nothing is subscribed
     public string FireGetUserName()
     {
       string userName = null;

@@ -11,15 +11,8 @@ namespace DalnoVan.Remoting.Client.Impl
     public CommunicationServiceCallsImpl() : base("CommunicationServiceCalls.rem") { }
 
     #region ICommunicationServiceCalls Members
-    public void ForceRefreshService()
-    {
-      ServiceRem.ForceRefreshService();
-    }
-
-    public bool TryChangePassword(string userName, string oldPassword, string newPassword)
-    {
-      return ServiceRem.TryChangePassword(userName, oldPassword, newPassword);
-    }
+    public void ForceRefreshService() { ServiceRem.ForceRefreshService(); }
+    public bool TryChangePassword(string userName, string oldPassword, string newPassword) { return ServiceRem.TryChangePassword(userName, oldPassword, newPassword); }
     #endregion
   }
 }

@@ -15,31 +15,11 @@ namespace DalnoVan.Remoting.Client.Impl
     #region IEMailService Members
     public Action PasswordByEMailSentHandler { private get; set; }
     public Action KeyByEMailSentHandler { private get; set; }
-
-    public void SendPasswordByEmail(string userName, string serviceUrl)
-    {
-      ServiceRem.SendPasswordByEmail(userName, serviceUrl);
-    }
-
-    public void SendKeyByEmail(string userName, string serviceUrl)
-    {
-      ServiceRem.SendKeyByEmail(userName, serviceUrl);
-    }
-
-    public void SendEMail(string subject, string body)
-    {
-      ServiceRem.SendEMail(subject, body);
-    }
-
-    public void SendBackupReportOnly(BackupReportInfo report, string user, string password, string[] backupLogMessages, System.DateTime[] backupLogDates)
-    {
-      ServiceRem.SendBackupReportOnly(report, user, password, backupLogMessages, backupLogDates);
-    }
-
-    public void SendRestoreReportOnly(BackupReportInfo report, string user, string password)
-    {
-      ServiceRem.SendRestoreReportOnly(report, user, password);
-    }
+    public void SendPasswordByEmail(string userName, string serviceUrl) { ServiceRem.SendPasswordByEmail(userName, serviceUrl); }
+    public void SendKeyByEmail(string userName, string serviceUrl) { ServiceRem.SendKeyByEmail(userName, serviceUrl); }
+    public void SendEMail(string subject, string body) { ServiceRem.SendEMail(subject, body); }
+    public void SendBackupReportOnly(BackupReportInfo report, string user, string password, string[] backupLogMessages, System.DateTime[] backupLogDates) { ServiceRem.SendBackupReportOnly(report, user, password, backupLogMessages, backupLogDates); }
+    public void SendRestoreReportOnly(BackupReportInfo report, string user, string password) { ServiceRem.SendRestoreReportOnly(report, user, password); }
     #endregion
 
     #region IClientEMailService_Rem Members

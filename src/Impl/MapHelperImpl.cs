@@ -12,30 +12,11 @@ namespace DalnoVan.Remoting.Client.Impl
     public MapHelperImpl() : base("MapHelper.rem") { }
 
     #region IMapHelper Members
-    public string MapDrive(MapDriveInfo mapInfo)
-    {
-      return ServiceRem.MapDrive(mapInfo);
-    }
-
-    public string UnMapDrive(string drive)
-    {
-      return ServiceRem.UnMapDrive(drive);
-    }
-
-    public string TryMapDrive(MapDriveInfo mapInfo)
-    {
-      return ServiceRem.TryMapDrive(mapInfo);
-    }
-
-    public void MapDrives(ScheduleTask task)
-    {
-      ServiceRem.MapDrives(task);
-    }
-
-    public void UnmapDrives(ScheduleTask task)
-    {
-      ServiceRem.UnmapDrives(task);
-    }
+    public string MapDrive(MapDriveInfo mapInfo) { return ServiceRem.MapDrive(mapInfo); }
+    public string UnMapDrive(string drive) { return ServiceRem.UnMapDrive(drive); }
+    public string TryMapDrive(MapDriveInfo mapInfo) { return ServiceRem.TryMapDrive(mapInfo); }
+    public void MapDrives(ScheduleTask task) { ServiceRem.MapDrives(task); }
+    public void UnmapDrives(ScheduleTask task) { ServiceRem.UnmapDrives(task); }
     #endregion
   }
 }

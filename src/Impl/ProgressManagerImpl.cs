@@ -12,15 +12,8 @@ namespace DalnoVan.Remoting.Client.Impl
     public ProgressManagerImpl() : base("Progress.rem") { }
 
     #region IProgressManager Members
-    public ProgressData Progress
-    {
-      get { return ServiceRem.Progress; }
-    }
-
-    public ProgressData NextProgress
-    {
-      get { return ServiceRem.NextProgress; }
-    }
+    public ProgressData Progress { get { return ServiceRem.Progress; } }
+    public ProgressData NextProgress { get { return ServiceRem.NextProgress; } }
     #endregion
   }
 }

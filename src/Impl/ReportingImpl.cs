@@ -15,20 +15,9 @@ namespace DalnoVan.Remoting.Client.Impl
     #region IReporting Members
     public event Action ReportAddedHandler;
 
-    public void RemoveReport(ReportEvent report)
-    {
-      ServiceRem.RemoveReport(report);
-    }
-
-    public ReportEvents GetItems()
-    {
-      return ServiceRem.GetItems();
-    }
-
-    public void Save()
-    {
-      ServiceRem.Save();
-    }
+    public void RemoveReport(ReportEvent report) { ServiceRem.RemoveReport(report); }
+    public ReportEvents GetItems() { return ServiceRem.GetItems(); }
+    public void Save() { ServiceRem.Save(); }
     #endregion
 
     #region IClientReporting_Rem Members

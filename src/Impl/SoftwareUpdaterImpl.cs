@@ -16,40 +16,13 @@ namespace DalnoVan.Remoting.Client.Impl
     public event Action<Version> UpdateAvailable;
     public event DalnoVan.Known.Objects.Framework.Action<UpdateStatus, long, long> UpdateProcessChanged;
 
-    public bool IsUpdateSkipped
-    {
-      get { return ServiceRem.IsUpdateSkipped; }
-    }
-
-    public bool IsUpdateAvailable
-    {
-      get { return ServiceRem.IsUpdateAvailable; }
-    }
-
-    public bool IsUpdateInProgress
-    {
-      get { return ServiceRem.IsUpdateInProgress; }
-    }
-
-    public string TempDirectory
-    {
-      get { return ServiceRem.TempDirectory; }
-    }
-
-    public Version GetNewVersion()
-    {
-      return ServiceRem.GetNewVersion();
-    }
-
-    public void StartUpdate()
-    {
-      ServiceRem.StartUpdate();
-    }
-
-    public void SkipVersion(Version version)
-    {
-      ServiceRem.SkipVersion(version);
-    }
+    public bool IsUpdateSkipped { get { return ServiceRem.IsUpdateSkipped; } }
+    public bool IsUpdateAvailable { get { return ServiceRem.IsUpdateAvailable; } }
+    public bool IsUpdateInProgress { get { return ServiceRem.IsUpdateInProgress; } }
+    public string TempDirectory { get { return ServiceRem.TempDirectory; } }
+    public Version GetNewVersion() { return ServiceRem.GetNewVersion(); }
+    public void StartUpdate() { ServiceRem.StartUpdate(); }
+    public void SkipVersion(Version version) { ServiceRem.SkipVersion(version); }
     #endregion
 
     #region IClientSoftwareUpdater_Rem Members

@@ -14,15 +14,8 @@ namespace DalnoVan.Remoting.Client.Impl
     #region ITCManager Members
     public event EventHandler OnUpdateData;
 
-    public void Set(string key, object value)
-    {
-      ServiceRem.Set(key, value);
-    }
-
-    public string GetXmlDocument()
-    {
-      return ServiceRem.GetXmlDocument();
-    }
+    public void Set(string key, object value) { ServiceRem.Set(key, value); }
+    public string GetXmlDocument() { return ServiceRem.GetXmlDocument(); }
     #endregion
 
     #region IClientTCManager_Rem Members

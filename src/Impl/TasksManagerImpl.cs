@@ -19,65 +19,18 @@ namespace DalnoVan.Remoting.Client.Impl
     public event System.Action<ScheduleTask> TaskCounted;
     public event Action<string, long, long> TaskCounting;
 
-    public void AddOrUpdateTask(ScheduleTask task, string originalTaskName)
-    {
-      ServiceRem.AddOrUpdateTask(task, originalTaskName);
-    }
-
-    public void DeleteTask(string taskName)
-    {
-      ServiceRem.DeleteTask(taskName);
-    }
-
-    public void SetEditingStatus(string taskName, bool isEditing)
-    {
-      ServiceRem.SetEditingStatus(taskName, isEditing);
-    }
-
-    public ScheduleTask GetTaskByName(string name)
-    {
-      return ServiceRem.GetTaskByName(name);
-    }
-
-    public ScheduleTask GetNextStartTask()
-    {
-      return ServiceRem.GetNextStartTask();
-    }
-
-    public ScheduleTasks GetAllTasks()
-    {
-      return ServiceRem.GetAllTasks();
-    }
-
-    public string[] GetAllTaskNames()
-    {
-      return ServiceRem.GetAllTaskNames();
-    }
-
-    public string GetCurrentTaskName()
-    {
-      return ServiceRem.GetCurrentTaskName();
-    }
-
-    public string CreateNewTaskName()
-    {
-      return ServiceRem.CreateNewTaskName();
-    }
-
-    public bool IsAllTasksActive()
-    {
-      return ServiceRem.IsAllTasksActive();
-    }
-
-    public bool IsTasksLoaded()
-    {
-      return ServiceRem.IsTasksLoaded();
-    }
-
-    public void ResetCounting(ScheduleTask task)
-    {
-      ServiceRem.ResetCounting(task);
-    }
+    public void AddOrUpdateTask(ScheduleTask task, string originalTaskName) { ServiceRem.AddOrUpdateTask(task, originalTaskName); }
+    public void DeleteTask(string taskName) { ServiceRem.DeleteTask(taskName); }
+    public void SetEditingStatus(string taskName, bool isEditing) { ServiceRem.SetEditingStatus(taskName, isEditing); }
+    public ScheduleTask GetTaskByName(string name) { return ServiceRem.GetTaskByName(name); }
+    public ScheduleTask GetNextStartTask() { return ServiceRem.GetNextStartTask(); }
+    public ScheduleTasks GetAllTasks() { return ServiceRem.GetAllTasks(); }
+    public string[] GetAllTaskNames() { return ServiceRem.GetAllTaskNames(); }
+    public string GetCurrentTaskName() { return ServiceRem.GetCurrentTaskName(); }
+    public string CreateNewTaskName() { return ServiceRem.CreateNewTaskName(); }
+    public bool IsAllTasksActive() { return ServiceRem.IsAllTasksActive(); }
+    public bool IsTasksLoaded() { return ServiceRem.IsTasksLoaded(); }
+    public void ResetCounting(ScheduleTask task) { ServiceRem.ResetCounting(task); }
     #endregion
 
     #region IClientTasksManager_Rem Members

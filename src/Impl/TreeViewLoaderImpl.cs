@@ -12,15 +12,8 @@ namespace DalnoVan.Remoting.Client.Impl
     public TreeViewLoaderImpl() : base("TreeViewLoader.rem") { }
 
     #region ITreeViewLoader Members
-    public ServerMAPIResources GetMapiResourcesLocal(string computerFolderFullPath, string localBackupRoot, string localBackupZipFileName)
-    {
-      return ServiceRem.GetMapiResourcesLocal(computerFolderFullPath, localBackupRoot, localBackupZipFileName);
-    }
-
-    public ServerMAPIResources RefreshMapiResources(ServerMAPIResources resources)
-    {
-      return ServiceRem.RefreshMapiResources(resources);
-    }
+    public ServerMAPIResources GetMapiResourcesLocal(string computerFolderFullPath, string localBackupRoot, string localBackupZipFileName) { return ServiceRem.GetMapiResourcesLocal(computerFolderFullPath, localBackupRoot, localBackupZipFileName); }
+    public ServerMAPIResources RefreshMapiResources(ServerMAPIResources resources) { return ServiceRem.RefreshMapiResources(resources); }
     #endregion
   }
 }

@@ -21,11 +21,7 @@ namespace DalnoVan.Remoting.KnownObjects
   /// <summary>
   /// Base of every service object; the client is the connector that the service calls back.
   /// </summary>
-  public interface IService_Rem
-  {
-    void Subscribe(object client);
-    void Unsubscribe(object client);
-  }
+  public interface IService_Rem { void Subscribe(object client); void Unsubscribe(object client); }
 
   public interface IServiceApplicationStatus_Rem : IService_Rem { IAppStatus GetApplicationStatus(); }
   public interface IClientApplicationStatus_Rem { void FireAppStatusChanged(IAppStatus newApplicationStatus); }
@@ -100,11 +96,7 @@ namespace DalnoVan.Remoting.KnownObjects
     ProgressData NextProgress { get; }
   }
 
-  public interface IServiceTCManager_Rem : IService_Rem
-  {
-    void Set(string key, object value);
-    string GetXmlDocument();
-  }
+  public interface IServiceTCManager_Rem : IService_Rem { void Set(string key, object value); string GetXmlDocument(); }
   public interface IClientTCManager_Rem { void FireUpdateData(); }
 
   public interface IServiceTasksManager_Rem : IService_Rem
@@ -162,11 +154,7 @@ namespace DalnoVan.Remoting.KnownObjects
     void SendBackupReportOnly(BackupReportInfo report, string user, string password, string[] backupLogMessages, DateTime[] backupLogDates);
     void SendRestoreReportOnly(BackupReportInfo report, string user, string password);
   }
-  public interface IClientEMailService_Rem
-  {
-    void FirePasswordByEMailSent();
-    void FireKeyByEMailSent();
-  }
+  public interface IClientEMailService_Rem { void FirePasswordByEMailSent(); void FireKeyByEMailSent(); }
 
   public interface IServiceTreeViewLoader_Rem : IService_Rem
   {

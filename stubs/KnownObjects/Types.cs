@@ -29,15 +29,9 @@ namespace DalnoVan.Entities
   [Serializable] public class AppStatus : IAppStatus { public string Name { get; set; } }
 }
 
-namespace DalnoVan.Entities.Progress
-{
-  [Serializable] public class ProgressData { public string Name; }
-}
+namespace DalnoVan.Entities.Progress { [Serializable] public class ProgressData { public string Name; } }
 
-namespace DalnoVan.Common
-{
-  public enum ResourceFileType { File, Folder }
-}
+namespace DalnoVan.Common { public enum ResourceFileType { File, Folder } }
 
 namespace DalnoVan.Common.Entities
 {
@@ -45,10 +39,7 @@ namespace DalnoVan.Common.Entities
   [Serializable] public class AccountInfo : IAccountInfo { public string Name { get; set; } }
 }
 
-namespace DalnoVan.Common.Entities.Settings
-{
-  [Serializable] public class ServiceSettings { public string Name; }
-}
+namespace DalnoVan.Common.Entities.Settings { [Serializable] public class ServiceSettings { public string Name; } }
 
 namespace DalnoVan.Common.Scheduler
 {
@@ -65,10 +56,7 @@ namespace DalnoVan.Backuper
   public enum OverWriteState { Skip, Overwrite }
 }
 
-namespace DalnoVan.ResourceModel
-{
-  [Serializable] public class Resources : List<string> { }
-}
+namespace DalnoVan.ResourceModel { [Serializable] public class Resources : List<string> { } }
 
 namespace DalnoVan.WebService.BAService
 {
@@ -77,10 +65,7 @@ namespace DalnoVan.WebService.BAService
   [Serializable] public class BackupReportInfo { public string Text; }
 }
 
-namespace DalnoVan.WebService.ClientResources
-{
-  [Serializable] public class ServerMAPIResources { public string Name; }
-}
+namespace DalnoVan.WebService.ClientResources { [Serializable] public class ServerMAPIResources { public string Name; } }
 
 namespace DalnoVan.Reporter
 {
@@ -88,7 +73,4 @@ namespace DalnoVan.Reporter
   [Serializable] public class ReportEvents : List<ReportEvent> { }
 }
 
-namespace DalnoVan.Utils.Update
-{
-  public enum UpdateStatus { Downloading, Finished }
-}
+namespace DalnoVan.Utils.Update { public enum UpdateStatus { Downloading, Finished } }
