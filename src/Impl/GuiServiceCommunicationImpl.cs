@@ -22,10 +22,25 @@ namespace DalnoVan.Remoting.Client.Impl
     #endregion
 
     #region IClientGuiServiceCommunication_Rem Members
-    public BackupRunAnswers FireSchouldRunExpiredTask(string taskName) { return SchouldRunExpiredTaskHandler != null ? SchouldRunExpiredTaskHandler(taskName) : default(BackupRunAnswers); }
-    public OverWriteState FireSelectedOverwriteStateByUser(string fileName, ResourceFileType fileType) { return SelectedOverwriteStateByUserHandler != null ? SelectedOverwriteStateByUserHandler(fileName, fileType) : default(OverWriteState); }
-    public bool FireShouldTurnOffComputer() { return ShouldTurnOffComputerHandler != null && ShouldTurnOffComputerHandler(); }
-    public bool FireIsShutdownChecked() { return IsShutdownCheckedHandler != null && IsShutdownCheckedHandler(); }
+    public BackupRunAnswers FireSchouldRunExpiredTask(string taskName)
+    {
+      return SchouldRunExpiredTaskHandler != null ? SchouldRunExpiredTaskHandler(taskName) : default(BackupRunAnswers);
+    }
+
+    public OverWriteState FireSelectedOverwriteStateByUser(string fileName, ResourceFileType fileType)
+    {
+      return SelectedOverwriteStateByUserHandler != null ? SelectedOverwriteStateByUserHandler(fileName, fileType) : default(OverWriteState);
+    }
+
+    public bool FireShouldTurnOffComputer()
+    {
+      return ShouldTurnOffComputerHandler != null && ShouldTurnOffComputerHandler();
+    }
+
+    public bool FireIsShutdownChecked()
+    {
+      return IsShutdownCheckedHandler != null && IsShutdownCheckedHandler();
+    }
     #endregion
   }
 }
