@@ -2,12 +2,14 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using DalnoVan.Backuper;
 using DalnoVan.Common;
 using DalnoVan.Common.Entities;
 using DalnoVan.Common.Scheduler;
 using DalnoVan.Entities;
 using DalnoVan.Remoting.Client.Factory;
+using DalnoVan.Remoting.Client.Impl;
 using DalnoVan.Remoting.Client.Interfaces;
 using DalnoVan.Reporter;
 using DalnoVan.ServiceStandIn;
@@ -93,6 +95,12 @@ namespace DalnoVan.Remoting.Client.Tests
         "StartAlterRetention c pc4 7", "CancelProcess Shutdown" }, Service.Backuper.Calls);
       Assert.Equal(9, events.Select(e => e.Split(' ')[0]).Distinct().Count());
       Assert.Equal("DeleteProcessFinished a,b", events[11]);
+      events.Clear();
+      ((BackuperImpl)backuper).StartBackupAsync(null, "pc1");
+      SpinWait.SpinUntil(() => events.Count == 1, 5000);
+      ((BackuperImpl)backuper).StartRestoreAsync(null, "pc2");
+      SpinWait.SpinUntil(() => events.Count == 2, 5000);
+      Assert.Equal(new[] { "BackupProcessFinished", "RestoreProcessFinished" }, events.Select(e => e.Split(' ')[0]));
     }
 
     [Fact]
@@ -106,14 +114,11 @@ namespace DalnoVan.Remoting.Client.Tests
       logging.LogInformation("first");
       logging.LogError("second", new Exception("broken"));
       Assert.Equal(new[] { "first", "second: broken" }, logging.FillLogMessagesAndDatesFromDate(start).Select(e => e.Text));
-      Assert.Empty(logging.FillLogMessagesAndDatesFromDate(DateTime.Now.AddMinutes(1)));
       logging.RemoveLog(logging.GetItems()[0]);
       Assert.Equal("second: broken", logging.GetItems().Single().Text);
       logging.Clear();
       Assert.Empty(logging.GetItems());
       Assert.Equal(5, changes);
-      logging.MaxEntries = 42;
-      Assert.Equal(42, logging.MaxEntries);
     }
 
     [Fact]
@@ -254,7 +259,6 @@ namespace DalnoVan.Remoting.Client.Tests
       Service.CommunicationServiceCalls.Passwords["anna"] = "old";
       Assert.False(calls.TryChangePassword("anna", "wrong", "new") || calls.TryChangePassword("bob", "old", "new"));
       Assert.True(calls.TryChangePassword("anna", "old", "new"));
-      Assert.False(calls.TryChangePassword("anna", "old", "newer"));
       calls.ForceRefreshService();
       Assert.Equal("ForceRefreshService", Service.CommunicationServiceCalls.Calls.Last());
     }

@@ -53,20 +53,20 @@ namespace DalnoVan.Remoting.Client.Impl
 
     /// <summary>
     /// Queues the remote call on the thread pool and returns at once; an exception thrown by the
-    /// call is not seen by the caller and ends up unhandled on the pool thread.
+    /// call is reported by raising BackupProcessFinished with the exception.
     /// </summary>
     public void StartBackupAsync(ScheduleTask task, string computerName)
 		{ 
-			ThreadPool.QueueUserWorkItem(delegate {ServiceRem.StartBackup(task, computerName);});
+			ThreadPool.QueueUserWorkItem(delegate {try { ServiceRem.StartBackup(task, computerName); } catch (Exception e) { FireBackupProcessFinished(e); }});
 		}
 
 		
     /// <summary>
-    /// Same as StartBackupAsync: fire and forget, with no result or exception passed back.
+    /// Same as StartBackupAsync: an exception is reported by raising RestoreProcessFinished.
     /// </summary>
     public void StartRestoreAsync(RestoreTask task, string computerName)
 		{
-			ThreadPool.QueueUserWorkItem(delegate {ServiceRem.StartRestore(task, computerName);});
+			ThreadPool.QueueUserWorkItem(delegate {try { ServiceRem.StartRestore(task, computerName); } catch (Exception e) { FireRestoreProcessFinished(e); }});
 		}
 
     public void CancelProcess(BackuperCancelReason reason)

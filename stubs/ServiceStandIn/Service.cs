@@ -174,9 +174,6 @@ namespace DalnoVan.ServiceStandIn
       return "Task " + i;
     }
 
-    /// <summary>
-    /// Counts down again from the minutes left until the task's next start.
-    /// </summary>
     public void ResetCounting(ScheduleTask task)
     {
       long minutes = (long)(task.NextStart - DateTime.Now).TotalMinutes;
